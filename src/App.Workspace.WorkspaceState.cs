@@ -30,7 +30,7 @@ public static class Main
                           .Invoke(parent);
             throw new global::Microsoft.FSharp.Core.FailureException(msg);
         }
-        return global::System.IO.Path.Combine(parent, "unpacker-" + global::System.Guid.NewGuid().ToString());
+        return global::System.IO.Path.Combine(global::System.IO.Path.GetFullPath(parent), "unpacker-" + global::System.Guid.NewGuid().ToString());
     }
 
     public static bool deleteAfterUnpack
