@@ -1396,7 +1396,7 @@ public static class Main
         }
         else
         {
-            var configFile = global::System.IO.Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.Personal), ".unpacker");
+            var configFile = global::System.IO.Path.Combine(global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile), ".unpacker");
             var homeConfig = global::Main.ReadConfigFile(configFile);
             var workConfig = global::Main.ReadConfigFile(".unpacker");
             return homeConfig != null
