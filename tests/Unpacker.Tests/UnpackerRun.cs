@@ -36,6 +36,19 @@ internal sealed class UnpackerRun : global::System.IDisposable
         return global::System.IO.File.ReadAllText(this.Path(relative));
     }
 
+    // The files under a folder, at any depth, as sorted relative paths joined by spaces.
+    public string Files(string relative)
+    {
+        var root = this.Path(relative);
+        var files = global::System.IO.Directory.GetFiles(root, "*", global::System.IO.SearchOption.AllDirectories);
+        for (var i = 0; i < files.Length; i++)
+        {
+            files[i] = global::System.IO.Path.GetRelativePath(root, files[i]);
+        }
+        global::System.Array.Sort(files, global::System.StringComparer.Ordinal);
+        return global::System.String.Join(" ", files);
+    }
+
     public uint Crc(string relative)
     {
         return global::System.IO.Hashing.Crc32.HashToUInt32(global::System.IO.File.ReadAllBytes(this.Path(relative)));
