@@ -5,7 +5,6 @@ namespace Microsoft.FSharp.Core
     {
     }
 
-    [global::System.Serializable()]
     public abstract class FastFunc<T, TResult>
     {
         public abstract TResult Invoke(T arg);
@@ -13,7 +12,6 @@ namespace Microsoft.FSharp.Core
 
     public static class OptimizedClosures
     {
-        [global::System.Serializable()]
         public abstract class FastFunc2<T1, T2, TResult>
         {
             public abstract TResult Invoke(T1 arg1, T2 arg2);

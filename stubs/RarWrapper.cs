@@ -38,6 +38,8 @@ namespace RarWrapper
 
         private global::System.Collections.Generic.List<global::SharpCompress.Archives.IArchiveEntry> entries;
 
+        private global::System.Collections.Generic.List<global::SharpCompress.Common.IVolume> volumes;
+
         private int index = -1;
 
         private int lastVolume;
@@ -59,6 +61,7 @@ namespace RarWrapper
         {
             this.archive = global::SharpCompress.Archives.Rar.RarArchive.OpenArchive(this.archivePath, new global::SharpCompress.Readers.ReaderOptions { Password = this.password });
             this.entries = new global::System.Collections.Generic.List<global::SharpCompress.Archives.IArchiveEntry>(this.archive.Entries);
+            this.volumes = new global::System.Collections.Generic.List<global::SharpCompress.Common.IVolume>(this.archive.Volumes);
         }
 
         // Moves to the next entry, first announcing each volume that it reaches into.
@@ -70,11 +73,10 @@ namespace RarWrapper
                 return false;
             }
             this.CurrentFile = this.entries[this.index];
-            var volumes = global::System.Linq.Enumerable.ToList(this.archive.Volumes);
             while (this.lastVolume < this.CurrentFile.VolumeIndexLast)
             {
                 this.lastVolume++;
-                this.NewVolume?.Invoke(this, new global::RarWrapper.NewVolumeEventArgs(volumes[this.lastVolume].FileName));
+                this.NewVolume?.Invoke(this, new global::RarWrapper.NewVolumeEventArgs(this.volumes[this.lastVolume].FileName));
             }
             return true;
         }
