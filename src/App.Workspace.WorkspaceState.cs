@@ -1288,7 +1288,7 @@ public static class Main
         ar.DestinationPath = target;
         ar.Open(global::RarWrapper.Unrar.OpenMode.Extract);
         var archiveFolder = global::System.IO.Path.GetDirectoryName(archive);
-        var archives = new global::Microsoft.FSharp.Core.Ref<global::Microsoft.FSharp.Collections.FSharpList<string>>(new global::Microsoft.FSharp.Collections.FSharpList<string>._Cons(global::System.IO.Path.GetFullPath(global::System.IO.Path.Combine(archiveFolder, archive)), global::Microsoft.FSharp.Collections.FSharpList<string>.uniq_Empty));
+        var archives = new global::Microsoft.FSharp.Core.Ref<global::Microsoft.FSharp.Collections.FSharpList<string>>(new global::Microsoft.FSharp.Collections.FSharpList<string>._Cons(global::System.IO.Path.GetFullPath(archive), global::Microsoft.FSharp.Collections.FSharpList<string>.uniq_Empty));
         var newHandler = new global::Main.VolumeArchiveCollector(archiveFolder, archives);
         new global::Main.NewVolumeEventSource(ar).Add(newHandler);
         var passwordHandler = new global::Main.PasswordSetter(password);
