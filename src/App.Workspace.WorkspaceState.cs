@@ -1317,7 +1317,7 @@ public static class Main
             {
                 break;
             }
-            global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.RarFileDeleter(), global::Main.unpack(files.Head, folder, global::Microsoft.FSharp.Collections.FSharpList<string>.uniq_Empty));
+            global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.RarFileDeleter(), global::Main.unpack(files.Head, folder, global::Microsoft.FSharp.Collections.SeqModule.to_list<string>(global::Main.passwords)));
         }
     }
 
