@@ -1295,16 +1295,22 @@ public static class Main
         new global::Main.PasswordRequiredEventSource(ar).Add(passwordHandler);
         var msg = new global::Microsoft.FSharp.Text.PrintfFormat<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>, global::System.IO.TextWriter, global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>("Processing: %s");
         global::Microsoft.FSharp.Text.Printf.fprintfn<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>>(global::System.Console.Out, msg).Invoke(archives.contents.Head);
-        while (ar.ReadHeader())
+        try
         {
-            if (ar.CurrentFile.IsDirectory)
+            while (ar.ReadHeader())
             {
-                ar.Skip();
-                continue;
+                if (ar.CurrentFile.IsDirectory)
+                {
+                    ar.Skip();
+                    continue;
+                }
+                ar.Extract();
             }
-            ar.Extract();
         }
-        ar.Close();
+        finally
+        {
+            ar.Close();
+        }
         return archives.contents;
     }
 
