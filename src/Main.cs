@@ -97,7 +97,7 @@ public static class Main
     {
         get
         {
-            return global::App.Workspace.WorkspaceState.TempFiles;
+            return global::App.Workspace.WorkspaceState.Extensions;
         }
     }
 
@@ -105,7 +105,7 @@ public static class Main
     {
         get
         {
-            return global::App.Workspace.WorkspaceState.CreatedFolders;
+            return global::App.Workspace.WorkspaceState.SkipFolders;
         }
     }
 
@@ -113,7 +113,7 @@ public static class Main
     {
         get
         {
-            return global::App.Workspace.WorkspaceState.SourcePaths;
+            return global::App.Workspace.WorkspaceState.Passwords;
         }
     }
 
@@ -145,7 +145,7 @@ public static class Main
     {
         get
         {
-            return global::App.Workspace.WorkspaceState.Errors;
+            return global::App.Workspace.WorkspaceState.Archives;
         }
     }
 
@@ -500,7 +500,7 @@ public static class Main
     [global::Microsoft.FSharp.Core.EntryPointAttribute()]
     public static int main(string[] args)
     {
-        global::App.Workspace.WorkspaceState.RetryCount = 0;
+        global::App.Workspace.WorkspaceState.Init = 0;
         try
         {
             if (args.Length > 0)

@@ -15,26 +15,27 @@ namespace App.Workspace
             Main.TempFolderValue = Main.makeTempFolderName(System.IO.Path.GetTempPath());
             Main.RecursiveFlag = false;
             Main.FlattenFlag = false;
-            TempFiles = new System.Collections.Generic.List<string>();
-            CreatedFolders = new System.Collections.Generic.List<string>();
-            SourcePaths = new System.Collections.Generic.List<string>();
+            Extensions = new System.Collections.Generic.List<string>();
+            SkipFolders = new System.Collections.Generic.List<string>();
+            Passwords = new System.Collections.Generic.List<string>();
             // "." is resolved against the current directory at the time of use, not at startup.
             Main.OutputFolderValue = ".";
             Main.RunAfterUnpackValue = "";
-            Errors = new System.Collections.Generic.List<string>();
+            Archives = new System.Collections.Generic.List<string>();
             Main.PrintOptionsFlag = false;
             Main.VerboseFlag = false;
         }
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static System.Collections.Generic.List<string> TempFiles;
+        internal static System.Collections.Generic.List<string> Extensions;
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static System.Collections.Generic.List<string> CreatedFolders;
+        internal static System.Collections.Generic.List<string> SkipFolders;
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static System.Collections.Generic.List<string> SourcePaths;
+        internal static System.Collections.Generic.List<string> Passwords;
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static System.Collections.Generic.List<string> Errors;
+        internal static System.Collections.Generic.List<string> Archives;
+        // Written first in Main.main, so that the static constructor sets the defaults before the arguments are read.
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static int RetryCount;
+        internal static int Init;
     }
 }
