@@ -533,8 +533,8 @@ public static class Main
         {
             if (ex.Message.Length > 0)
             {
-                var ex0 = new global::Microsoft.FSharp.Text.PrintfFormat<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>, global::System.IO.TextWriter, global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit, string>("Error - %s");
-                global::Microsoft.FSharp.Text.Printf.fprintfn<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>>(global::System.Console.Out, ex0)
+                var msg = new global::Microsoft.FSharp.Text.PrintfFormat<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>, global::System.IO.TextWriter, global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit, string>("Error - %s");
+                global::Microsoft.FSharp.Text.Printf.fprintfn<global::Microsoft.FSharp.Core.FastFunc<string, global::Microsoft.FSharp.Core.Unit>>(global::System.Console.Out, msg)
                  .Invoke(ex.Message);
             }
             else
@@ -585,9 +585,9 @@ public static class Main
         {
         }
 
-        public override global::Microsoft.FSharp.Core.Unit Invoke(string arg00)
+        public override global::Microsoft.FSharp.Core.Unit Invoke(string fileName)
         {
-            global::System.IO.File.Delete(arg00);
+            global::System.IO.File.Delete(fileName);
             return null;
         }
     }
@@ -654,9 +654,9 @@ public static class Main
         {
         }
 
-        public override global::Microsoft.FSharp.Core.Unit Invoke(string arg00)
+        public override global::Microsoft.FSharp.Core.Unit Invoke(string fileName)
         {
-            global::System.IO.File.Delete(arg00);
+            global::System.IO.File.Delete(fileName);
             return null;
         }
     }
@@ -779,9 +779,9 @@ public static class Main
         {
         }
 
-        public override string Invoke(string x, string acc)
+        public override string Invoke(string acc, string x)
         {
-            return x + " " + acc;
+            return acc + " " + x;
         }
     }
 
@@ -793,9 +793,9 @@ public static class Main
         {
         }
 
-        public override string Invoke(string x, string acc)
+        public override string Invoke(string acc, string x)
         {
-            return x + " " + acc;
+            return acc + " " + x;
         }
     }
 
@@ -1374,9 +1374,9 @@ public static class Main
         global::Microsoft.FSharp.Collections.SeqModule.iter<string>(deleteFile, global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.RelativePathMapper(path), subfolders));
     }
 
-    internal static global::Microsoft.FSharp.Collections.FSharpList<string> ParseConfigLines(string args)
+    internal static global::Microsoft.FSharp.Collections.FSharpList<string> ParseConfigLines(string text)
     {
-        return global::Microsoft.FSharp.Collections.SeqModule.to_list<string>(global::Microsoft.FSharp.Collections.SeqModule.filter<string>(new global::Main.NonEmptyLineFilter(), global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.LineTrimmer(), args.Split(new char[] { '\n', '\r' }))));
+        return global::Microsoft.FSharp.Collections.SeqModule.to_list<string>(global::Microsoft.FSharp.Collections.SeqModule.filter<string>(new global::Main.NonEmptyLineFilter(), global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.LineTrimmer(), text.Split(new char[] { '\n', '\r' }))));
     }
 
     internal static global::Microsoft.FSharp.Core.Option<global::Microsoft.FSharp.Collections.FSharpList<string>> ReadConfigFile(string filename)
