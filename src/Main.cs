@@ -210,7 +210,7 @@ public static class Main
 
         if (global::System.IO.Directory.Exists(currentPath) == false)
         {
-            var currentFolder = global::System.IO.Directory.CreateDirectory(currentPath);
+            global::System.IO.Directory.CreateDirectory(currentPath);
         }
         else
         {
@@ -361,8 +361,7 @@ public static class Main
         if (global::Main.passwords.Count > 0)
         {
             global::System.Console.WriteLine("Passwords:".ToString());
-            global::System.Collections.Generic.IEnumerable<string> @IEnumerable_1 = global::Main.passwords;
-            global::Microsoft.FSharp.Collections.SeqModule.iter<string>(global::Main.CreateConsolePrinter<string>(), @IEnumerable_1);
+            global::Microsoft.FSharp.Collections.SeqModule.iter<string>(global::Main.CreateConsolePrinter<string>(), global::Main.passwords);
         }
         else
         {
@@ -385,7 +384,7 @@ public static class Main
         proc.StartInfo.Arguments = execParams;
         proc.StartInfo.WorkingDirectory = global::System.IO.Directory.GetCurrentDirectory();
         proc.StartInfo.UseShellExecute = false;
-        var succeed = proc.Start();
+        proc.Start();
         proc.WaitForExit();
     }
 
@@ -424,8 +423,7 @@ public static class Main
             }
             else
             {
-                var passwords0 = ((global::Microsoft.FSharp.Collections.FSharpList<string>._Cons)passwords);
-                return global::Main.unpack(archive, target, passwords0.__Tail);
+                return global::Main.unpack(archive, target, ((global::Microsoft.FSharp.Collections.FSharpList<string>._Cons)passwords).__Tail);
             }
         }
     }
@@ -1088,9 +1086,7 @@ public static class Main
 
         public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Core.Tuple<string, string> tupledArg)
         {
-            var a = tupledArg.Item1;
-            var a0 = tupledArg.Item2;
-            global::System.IO.File.Move(a, a0);
+            global::System.IO.File.Move(tupledArg.Item1, tupledArg.Item2);
             return null;
         }
     }
@@ -1329,19 +1325,17 @@ public static class Main
 
     internal static void UnpackSubfolders(string folder)
     {
-        var getFullPath = new global::Main.UnpackFolderAction();
         global::Main.UnpackArchivesIn(folder);
         var subdirectories = global::System.IO.Directory.GetDirectories(folder);
-        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(getFullPath, global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.FolderFullPathMapper(), subdirectories));
+        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.UnpackFolderAction(), global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.FolderFullPathMapper(), subdirectories));
     }
 
     internal static void CollectFilesInto(global::System.Collections.Generic.List<string> ret, string path)
     {
-        var folderCached = new global::Main.FileCollector(ret);
         var files = global::System.IO.Directory.GetFiles(path);
         ret.AddRange(global::Microsoft.FSharp.Collections.SeqModule.of_array<string>(files));
         var subdirectories = global::System.IO.Directory.GetDirectories(path);
-        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(folderCached, subdirectories);
+        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.FileCollector(ret), subdirectories);
     }
 
     internal static void MoveFolderInto(string folderName, string targetDir)
@@ -1367,11 +1361,10 @@ public static class Main
 
     internal static void PruneFilesRecursively(global::Microsoft.FSharp.Collections.Set<string> extensionSet, string path)
     {
-        var deleteFile = new global::Main.ExtensionPruner(extensionSet);
         var files = global::System.IO.Directory.GetFiles(path);
         global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.ExtensionFileDeleter(extensionSet), files);
         var subfolders = global::System.IO.Directory.GetDirectories(path);
-        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(deleteFile, global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.RelativePathMapper(path), subfolders));
+        global::Microsoft.FSharp.Collections.SeqModule.iter<string>(new global::Main.ExtensionPruner(extensionSet), global::Microsoft.FSharp.Collections.SeqModule.map<string, string>(new global::Main.RelativePathMapper(path), subfolders));
     }
 
     internal static global::Microsoft.FSharp.Collections.FSharpList<string> ParseConfigLines(string text)
@@ -1394,7 +1387,6 @@ public static class Main
 
     internal static global::Microsoft.FSharp.Core.Option<global::Microsoft.FSharp.Collections.FSharpList<string>> ReadDefaultConfig(global::System.Collections.Generic.IEnumerable<string> arr)
     {
-        var currentPath = global::System.IO.Directory.GetCurrentDirectory();
         var args = new global::Microsoft.FSharp.Collections.Set<string>(arr);
         if (args.Contains("-x"))
         {
@@ -1424,8 +1416,7 @@ public static class Main
         }
         else
         {
-            var s = opts;
-            return new global::Microsoft.FSharp.Core.Option<global::Microsoft.FSharp.Collections.FSharpList<string>>(global::Microsoft.FSharp.Collections.SeqModule.to_list<string>(new global::Main.ConfigFileLoader(s)));
+            return new global::Microsoft.FSharp.Core.Option<global::Microsoft.FSharp.Collections.FSharpList<string>>(global::Microsoft.FSharp.Collections.SeqModule.to_list<string>(new global::Main.ConfigFileLoader(opts)));
         }
     }
 }
