@@ -305,45 +305,45 @@ public static class Main
 
     public static void printUsage()
     {
-        global::System.Console.WriteLine("Unpacker v1.0".ToString());
-        global::System.Console.WriteLine("Usage: Unpacker [options] [archive file]".ToString());
-        global::System.Console.WriteLine("Options:".ToString());
-        global::System.Console.WriteLine("  -o:path - output folder".ToString());
-        global::System.Console.WriteLine("  -d - delete after unpack".ToString());
-        global::System.Console.WriteLine("  -b:path - backup after unpack to [path]".ToString());
-        global::System.Console.WriteLine("  -t:path - use [path] as a temp folder".ToString());
-        global::System.Console.WriteLine("  -r - recursive".ToString());
-        global::System.Console.WriteLine("  -f - flatten folders".ToString());
-        global::System.Console.WriteLine("  -s:folder1,folder2,folder3 - skip folders on unpack".ToString());
-        global::System.Console.WriteLine("  -e:ext1,ext2,ext3 - unpack only extensions ext1, ext2, ext3".ToString());
-        global::System.Console.WriteLine("  -p:password".ToString());
-        global::System.Console.WriteLine("  -c:configFile - use switches from the file".ToString());
-        global::System.Console.WriteLine("  -x - skip default config file (.unpacker)".ToString());
-        global::System.Console.WriteLine("  -R:command - run command after unpack for each file".ToString());
-        global::System.Console.WriteLine("  -y - print all options".ToString());
-        global::System.Console.WriteLine("  -v - verbose".ToString());
+        global::System.Console.WriteLine("Unpacker v1.0");
+        global::System.Console.WriteLine("Usage: Unpacker [options] [archive file]");
+        global::System.Console.WriteLine("Options:");
+        global::System.Console.WriteLine("  -o:path - output folder");
+        global::System.Console.WriteLine("  -d - delete after unpack");
+        global::System.Console.WriteLine("  -b:path - backup after unpack to [path]");
+        global::System.Console.WriteLine("  -t:path - use [path] as a temp folder");
+        global::System.Console.WriteLine("  -r - recursive");
+        global::System.Console.WriteLine("  -f - flatten folders");
+        global::System.Console.WriteLine("  -s:folder1,folder2,folder3 - skip folders on unpack");
+        global::System.Console.WriteLine("  -e:ext1,ext2,ext3 - unpack only extensions ext1, ext2, ext3");
+        global::System.Console.WriteLine("  -p:password");
+        global::System.Console.WriteLine("  -c:configFile - use switches from the file");
+        global::System.Console.WriteLine("  -x - skip default config file (.unpacker)");
+        global::System.Console.WriteLine("  -R:command - run command after unpack for each file");
+        global::System.Console.WriteLine("  -y - print all options");
+        global::System.Console.WriteLine("  -v - verbose");
     }
 
     public static void debugPrintOptions()
     {
         var str = "deleteAfterUnpack: " + global::Main.deleteAfterUnpack.ToString();
-        global::System.Console.WriteLine(str.ToString());
+        global::System.Console.WriteLine(str);
         if (global::System.String.IsNullOrEmpty(global::Main.backupPath) == false)
         {
-            str = "backupPath: " + global::Main.backupPath.ToString();
-            global::System.Console.WriteLine(str.ToString());
+            str = "backupPath: " + global::Main.backupPath;
+            global::System.Console.WriteLine(str);
         }
         else
         {
         }
-        str = "tempFolder: " + global::Main.tempFolder.ToString();
-        global::System.Console.WriteLine(str.ToString());
+        str = "tempFolder: " + global::Main.tempFolder;
+        global::System.Console.WriteLine(str);
         str = "recursive: " + global::Main.recursive.ToString();
-        global::System.Console.WriteLine(str.ToString());
+        global::System.Console.WriteLine(str);
         str = "flatten: " + global::Main.flatten.ToString();
-        global::System.Console.WriteLine(str.ToString());
-        str = "outputFolder :" + global::Main.outputFolder.ToString();
-        global::System.Console.WriteLine(str.ToString());
+        global::System.Console.WriteLine(str);
+        str = "outputFolder :" + global::Main.outputFolder;
+        global::System.Console.WriteLine(str);
         if (global::Main.extensions.Count > 0)
         {
             global::System.Console.WriteLine("Extensions: [{0} ]", global::Microsoft.FSharp.Collections.SeqModule.fold<string, string>(new global::Main.ExtensionJoiner(), "", global::Main.extensions));
@@ -360,7 +360,7 @@ public static class Main
         }
         if (global::Main.passwords.Count > 0)
         {
-            global::System.Console.WriteLine("Passwords:".ToString());
+            global::System.Console.WriteLine("Passwords:");
             global::Microsoft.FSharp.Collections.SeqModule.iter<string>(global::Main.CreateConsolePrinter<string>(), global::Main.passwords);
         }
         else
