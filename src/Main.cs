@@ -1253,7 +1253,7 @@ public static class Main
         if (arg.StartsWith("-e:")) { global::Main.AddOptionList(arg, global::Main.extensions); return; }
         if (arg.StartsWith("-p:")) { global::Main.passwords.Add(global::Main.GetOptionValue(arg)); return; }
         if (arg.StartsWith("-t:")) { global::Main.tempFolder = global::Main.makeTempFolderName(global::Main.GetOptionValue(arg)); return; }
-        if (arg.StartsWith("-").Equals(false))
+        if (arg.StartsWith("-") == false)
         {
             var fullPath = global::System.IO.Path.GetFullPath(arg);
             if (global::System.IO.File.Exists(fullPath) == false)
